@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// Turns listed parts into falling debris the first time the rider touches this trigger.
+/// </summary>
+public class BreakTrigger : MonoBehaviour {
+    public GameObject[] Body;
+    public int Mass = 1;
+    public CraneOperator crane;
+    Rigidbody rb;
+	// Use this for initialization
+	void Start () {
+	
+	}
+
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.name == "char_anim")
+        {
+            // rb holds the last Rigidbody added, so the parts break only once; an empty Body
+            // leaves it null.
+            if (rb == null)
+            {
+                for (int i = 0; i < Body.Length; i++)
+                {
+                    rb = Body[i].AddComponent<Rigidbody>();
+                    rb.useGravity = true;
+                    rb.mass = Mass;
+                    // Each broken part is removed 7 seconds later.
+                    DestroyBody(Body[i]);
+                }
+            }
+
+            // The crane rope is cut on every rider entry.
+            if (crane != null)
+            {
+                crane.Triggered();
+            }
+
+
+        }
+    }
+
+
+
+    void DestroyBody(GameObject g)
+    {
+        Destroy(g, 7);
+    }
+}
