@@ -26,7 +26,7 @@ public class CheckPoint : MonoBehaviour
                 // The rider root is three parents above char_anim; its position and rotation go to
                 // the controller.
                 CheckPointController.obj.CallTrigger(index, other.transform.parent.parent.parent.position,other.transform.parent.parent.parent.eulerAngles);
-                print("CheckPoint Triggered " + index + "name:" + other.transform.parent.parent.parent.name);
+                print("CheckPoint Triggered " + index + " name:" + other.transform.parent.parent.parent.name);
                 if (this.transform.childCount > 0)
                 {
                     eff = this.transform.GetChild(0).gameObject;

@@ -134,15 +134,13 @@ public class Upgrade : MonoBehaviour
 
             if (IsBikeLocked(no))
             {
-                // Unlike the other branches, this one toggles the children of lockrs[no], which is
-                // lockrs[1], while the panel made active is lockrs[0].
-                lockrs[no].transform.GetChild(0).gameObject.SetActive(true);
-                lockrs[no].transform.GetChild(1).gameObject.SetActive(false);
+                lockrs[no - 1].transform.GetChild(0).gameObject.SetActive(true);
+                lockrs[no - 1].transform.GetChild(1).gameObject.SetActive(false);
             }
             else
             {
-                lockrs[no].transform.GetChild(0).gameObject.SetActive(false);
-                lockrs[no].transform.GetChild(1).gameObject.SetActive(true);
+                lockrs[no - 1].transform.GetChild(0).gameObject.SetActive(false);
+                lockrs[no - 1].transform.GetChild(1).gameObject.SetActive(true);
             }
 
 
