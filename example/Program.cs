@@ -19,11 +19,12 @@ public static class Program
             string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (word.Length == 0) continue;
             GameObject target = word.Length > 1 ? Scenes.Find(word[1]) : null;
+            GameObject rider = Scenes.Find("char_anim");
             int number;
             float seconds;
             if (word[0] == "click" && target != null && word.Length == 3) target.SendMessage(word[2]);
             else if (word[0] == "click" && target != null && word.Length == 4 && int.TryParse(word[3], out number)) target.SendMessage(word[2], number);
-            else if (word[0] == "touch" && target != null && word.Length == 2) target.SendMessage("OnTriggerEnter", Scenes.Find("char_anim").GetComponent<Collider>());
+            else if (word[0] == "touch" && target != null && rider != null && word.Length == 2) target.SendMessage("OnTriggerEnter", rider.GetComponent<Collider>());
             else if (word[0] == "enable" && target != null && word.Length == 2) target.SetActive(true);
             else if (word[0] == "show" && (word.Length == 1 || target != null))
             {

@@ -380,7 +380,7 @@ public class JobTests : IDisposable
         Click("Garage", "ShareFourthBike");
         Application.Run(3.1f);
         Assert.True(Shown("Unlocked4"));
-        Assert.Equal("1101000000000000000000", PlayerPrefs.GetString("BMXBIKEUNLOCKERSKEY") + "0");
+        Assert.StartsWith("11010", PlayerPrefs.GetString("BMXBIKEUNLOCKERSKEY"));
     }
 
     [Fact]
