@@ -8,6 +8,7 @@ public class BreakTrigger : MonoBehaviour {
     public int Mass = 1;
     public CraneOperator crane;
     Rigidbody rb;
+    bool broken;
 	// Use this for initialization
 	void Start () {
 	
@@ -18,10 +19,10 @@ public class BreakTrigger : MonoBehaviour {
     {
         if (other.name == "char_anim")
         {
-            // rb holds the last Rigidbody added, so the parts break only once; an empty Body
-            // leaves it null.
-            if (rb == null)
+            // The parts break only on the first entry.
+            if (!broken)
             {
+                broken = true;
                 for (int i = 0; i < Body.Length; i++)
                 {
                     rb = Body[i].AddComponent<Rigidbody>();

@@ -14,6 +14,7 @@ public class Complete : MonoBehaviour
     public GameObject nxt;
     public GameObject vid;
     public GameObject coins;
+    int playedlevel;
 
     void Start()
     {
@@ -39,6 +40,7 @@ public class Complete : MonoBehaviour
         {
             RPlayer.Instance.PlayClip3();
         }
+        playedlevel = GameManager.selectedlevel;
         // Advances and unlocks the next level only up to level 25; past that the Next button is
         // hidden.
         if (GameManager.selectedlevel < 25)
@@ -69,7 +71,7 @@ public class Complete : MonoBehaviour
     {
         // Clears the saved checkpoint so the replay starts from the level's spawn.
         CheckPointController.Reset();
-        GameManager.selectedlevel--;
+        GameManager.selectedlevel = playedlevel;
         Application.LoadLevel("Level " + GameManager.selectedlevel);
     }
     public void OnHomeClick()

@@ -131,6 +131,7 @@ public class Fail : MonoBehaviour
     public void OnCloseIns()
     {
         CancelInvoke("RunTimer");
+        prelevactive = false;
         ShowFail();
     }
     void ShowAd()

@@ -161,6 +161,8 @@ public class JobTests : IDisposable
         Get("Fail").SetActive(true);
         Click("Fail", "OnCloseIns");
         Assert.True(Shown("FailPage"));
+        Application.Run(6f);
+        Assert.Equal(2, Count("plays fail"));
     }
 
     [Fact]
@@ -225,6 +227,9 @@ public class JobTests : IDisposable
         Assert.Equal(25, GameManager.selectedlevel);
         Assert.False(PlayerPrefs.HasKey("BMXRACERLEVELLOCKS"));
         Assert.False(Shown("CompleteNext"));
+        Click("Complete", "OnReplayClick");
+        Application.Frame();
+        Assert.Equal("Level 25", Application.loadedLevelName);
     }
 
     [Fact]
