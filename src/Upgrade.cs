@@ -954,7 +954,7 @@ public class Upgrade : MonoBehaviour
         }
     }
 
-    int cuurentWatchIndex;
+    int currentWatchIndex;
 
     public void WatchVideoUnlock(int bno)
     {
@@ -963,7 +963,7 @@ public class Upgrade : MonoBehaviour
             RPlayer.Instance.PlayClip1();
         }
         // Stores a zero-based index from the 1-based bike number.
-        cuurentWatchIndex = bno - 1;
+        currentWatchIndex = bno - 1;
     }
 
     public void checkVideoUnlockButtons()
