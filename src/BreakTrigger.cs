@@ -7,7 +7,6 @@ public class BreakTrigger : MonoBehaviour {
     public GameObject[] Body;
     public int Mass = 1;
     public CraneOperator crane;
-    Rigidbody rb;
     bool broken;
 	// Use this for initialization
 	void Start () {
@@ -25,7 +24,7 @@ public class BreakTrigger : MonoBehaviour {
                 broken = true;
                 for (int i = 0; i < Body.Length; i++)
                 {
-                    rb = Body[i].AddComponent<Rigidbody>();
+                    Rigidbody rb = Body[i].AddComponent<Rigidbody>();
                     rb.useGravity = true;
                     rb.mass = Mass;
                     // Each broken part is removed 7 seconds later.
