@@ -112,8 +112,7 @@ public class Complete : MonoBehaviour
                 tempstr += arr[i];
             }
         }
-        arr = tempstr;
-        PlayerPrefs.SetString(LOCKKEY, arr);
+        PlayerPrefs.SetString(LOCKKEY, tempstr);
     }
 
 
