@@ -84,9 +84,9 @@ public class Fail : MonoBehaviour
         closetime = 20;
         Invoke("RunTimer", 1f);
 
-        FreeResumesBtn.gameObject.SetActive(false);
-        watchVideoBtn.gameObject.SetActive(true);
-        ResumeNow.gameObject.SetActive(false);
+        FreeResumesBtn.SetActive(false);
+        watchVideoBtn.SetActive(true);
+        ResumeNow.SetActive(false);
     }
 
     public void updateCoinsNew()

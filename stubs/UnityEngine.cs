@@ -31,7 +31,6 @@ namespace UnityEngine
         readonly List<Component> comps = new List<Component>();
         public bool activeSelf { get; private set; }
         public Transform transform { get; private set; }
-        public GameObject gameObject { get { return this; } }
 
         public GameObject(string name)
         {
